@@ -31,6 +31,7 @@ public class MusicPlayer : MonoBehaviour {
     /// </summary>
     void OnLevelWasLoaded (int level) {
         Debug.Log("MusicPlayer: loaded Level " + level);
+        if (instance != this) return;
         music.Stop();
         if (level == 0) music.clip = Level_01;
         if (level == 1) music.clip = Level_01;
