@@ -27,7 +27,7 @@ public class Muecken : MonoBehaviour {
             // Plays when the mosquito spawns, at the player's position so it is heard at full
             // volume.
             AudioSource.PlayClipAtPoint(hau, plAier.transform.position, volume);
-            StartCoroutine(DeleteDingsbums());
+            StartCoroutine(DeleteAfterDuration());
         }
 
         void Update()
@@ -69,7 +69,7 @@ public class Muecken : MonoBehaviour {
         /// <summary>
         /// Removes a mosquito that was never hit after mueckedurationtime seconds.
         /// </summary>
-        IEnumerator DeleteDingsbums()
+        IEnumerator DeleteAfterDuration()
     {
         yield return new WaitForSeconds(mueckedurationtime);
         Destroy(gameObject);

@@ -21,7 +21,7 @@ public class wurfi : MonoBehaviour {
     void Start () 
 	{
         // Each mole disappears maulwurfdurationtime seconds after spawning, whether hit or not.
-        StartCoroutine(DeleteDingsbums());
+        StartCoroutine(DeleteAfterDuration());
         Maulwurfi.SetActive(true);
         Maulwurfplatt.SetActive(false);
 
@@ -54,7 +54,7 @@ public class wurfi : MonoBehaviour {
         }
 
     }
-    IEnumerator DeleteDingsbums()
+    IEnumerator DeleteAfterDuration()
     {
         yield return new WaitForSeconds(maulwurfdurationtime);
         Destroy(gameObject); 
